@@ -2736,11 +2736,11 @@ internal partial class Module1
     internal unsafe static void FVPictureEntryDoDataExchange(CFVPictureEntry* @this, CDataExchange* pDX)
     {
         MfcString* thumbnailSize = (MfcString*)((nint)@this + 116);
+        DDX_Text(pDX, 1058, thumbnailSize);
         DDV_MaxChars(pDX, thumbnailSize, 950);
         MfcString* continuousText = (MfcString*)((nint)@this + 120);
-        DDV_MaxChars(pDX, continuousText, 950);
-        DDX_Text(pDX, 1058, thumbnailSize);
         DDX_Text(pDX, 1098, continuousText);
+        DDV_MaxChars(pDX, continuousText, 950);
         DDX_Check(pDX, 1057, (int*)((nint)@this + 124));
         DDX_Control(pDX, 1117, (CWnd*)((nint)@this + 140));
         DDX_Control(pDX, 1119, (CWnd*)((nint)@this + 224));
@@ -3130,17 +3130,17 @@ internal partial class Module1
     /// <summary>
     /// Runs the same clamp over the row table (pointer at offset 144, count at 132) and then the
     /// column table (pointer at 148, count at 128), whose entries are 12 bytes apart, and
-    /// recalculates the layout at the end. Each pass moves the cursor to the next entry but always
-    /// rewrites the int at offset 4 of the first entry. It subtracts any positive overflow from
-    /// that value and then raises it to at least the entry's offset-0 value.
+    /// recalculates the layout at the end. Each pass works on its own entry and the next one: it
+    /// subtracts any positive overflow from the entry's offset-4 value and then raises that value
+    /// to at least the entry's offset-0 value.
     /// </summary>
     internal unsafe static void SplitterClampPanes(CSplitterWndExt* @this)
     {
         CSplitterWnd.CRowColInfo* rowInfo = (CSplitterWnd.CRowColInfo*)*(int*)((nint)@this + 144);
         CSplitterWnd.CRowColInfo* rowCursor = rowInfo;
         int rowIndex = 0;
-        // The loop runs only with two or more entries, and only while the first entry's offset-8
-        // value, read once, is above -1. It makes count - 1 passes.
+        // The loop runs only with two or more entries, and only while the entry of the pass has an
+        // offset-8 value above -1. It makes count - 1 passes.
         if (0 < *(int*)((nint)@this + 132) - 1)
         {
             int rowIdeal = *(int*)((nint)rowInfo + 8);
@@ -3148,7 +3148,7 @@ internal partial class Module1
             {
                 rowCursor = (CSplitterWnd.CRowColInfo*)((nint)rowCursor + 12);
                 int current = *(int*)((nint)rowInfo + 4);
-                // overflow = next[0] - next[8] - first[8] + first[4]. Example: with first {0:10,
+                // overflow = next[0] - next[8] - entry[8] + entry[4]. Example: with entry {0:10,
                 // 4:200, 8:150} and next {0:400, 8:100}, overflow is 400 - 100 - 150 + 200 = 350.
                 // Offset 4 drops to -150 and is then raised to the minimum, 10. With next {0:50,
                 // 8:300}, overflow is -200 and nothing changes.
@@ -3165,6 +3165,8 @@ internal partial class Module1
                 {
                     break;
                 }
+                rowInfo = rowCursor;
+                rowIdeal = *(int*)((nint)rowInfo + 8);
             }
         }
         // The column pass mirrors the row pass, with its own table pointer at offset 148 and count
@@ -3192,6 +3194,8 @@ internal partial class Module1
                 {
                     break;
                 }
+                columnInfo = columnCursor;
+                columnIdeal = *(int*)((nint)columnInfo + 8);
             }
         }
         // Recalculating after both passes makes the splitter lay out its panes from the adjusted
