@@ -59,6 +59,28 @@ internal sealed class Session : TextReader
     /// <summary>The line of a screen that starts (after its indent) with the given text.</summary>
     public static string Line(string screen, string start) => screen.Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.StartsWith(start)) ?? "";
 
+    /// <summary>The first live window that matches, by handle.</summary>
+    public static Wnd FindWindow(Func<Wnd, bool> match)
+    {
+        for (int handle = 1; handle < 100000; handle++)
+        {
+            Wnd wnd = Native.Window(handle);
+            if (wnd != null && match(wnd))
+            {
+                return wnd;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>The main frame of the running program.</summary>
+    public static unsafe CMainFrame* Frame => (CMainFrame*)Native.GetMainWnd((CWinApp*)Module1.theApp);
+
+    /// <summary>The form view, pane (0,0) of the frame's splitter.</summary>
+    public static unsafe FormView* View => (FormView*)Module1.GetPane((CSplitterWnd*)((nint)Frame + 880), 0, 0);
+
+    public static bool Shown(string screen, string start) => Line(screen, start).Contains(" shown ");
+
     /// <summary>A fresh profile file for the run.</summary>
     public static string NewProfile()
     {
