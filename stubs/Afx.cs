@@ -85,12 +85,19 @@ public static unsafe partial class Native
         {
             read += chunk;
         }
-        System.Runtime.InteropServices.Marshal.Copy(buffer, 0, (IntPtr)lpBuf, read);
+        if (read > 0)
+        {
+            System.Runtime.InteropServices.Marshal.Copy(buffer, 0, (IntPtr)lpBuf, read);
+        }
         return (uint)read;
     }
 
     public static void ArchiveWrite(CArchive* @this, void* lpBuf, uint nMax)
     {
+        if (nMax == 0)
+        {
+            return;
+        }
         byte[] buffer = new byte[nMax];
         System.Runtime.InteropServices.Marshal.Copy((IntPtr)lpBuf, buffer, 0, (int)nMax);
         archives[(int)@this].Write(buffer, 0, (int)nMax);

@@ -129,7 +129,7 @@ public static unsafe partial class Native
         return grown;
     }
 
-    /// <summary>memcpy_s: 0 on success, 22 for a null pointer, 34 when the target is too small.</summary>
+    /// <summary>memcpy_s and memmove_s (overlap-safe): 0 on success, 22 for a null pointer, 34 when the target is too small.</summary>
     public static int memcpy_s(void* _S1, uint _S1max, void* _S2, uint _N) => CheckedCopy(_S1, _S1max, _S2, _N);
     public static int memmove_s(void* _S1, uint _S1max, void* _S2, uint _N) => CheckedCopy(_S1, _S1max, _S2, _N);
 
@@ -147,6 +147,14 @@ public static unsafe partial class Native
         {
             Zero(target, (int)targetSize);
             return source == null ? 22 : 34;
+        }
+        if (target > source && (byte*)target < (byte*)source + count)
+        {
+            for (long index = count - 1; index >= 0; index--)
+            {
+                ((byte*)target)[index] = ((byte*)source)[index];
+            }
+            return 0;
         }
         Buffer.MemoryCopy(source, target, targetSize, count);
         return 0;

@@ -432,8 +432,8 @@ public static unsafe partial class Native
     public static List<int> SheetPages(CPropertySheet* sheet) => sheetPages.TryGetValue((int)sheet, out List<int> pages) ? pages : new List<int>();
 
     /// <summary>
-    /// CPropertySheet::Create as a child: the sheet fills the parent; each page is created
-    /// hidden with its template's controls and initialized; page 0 is activated.
+    /// CPropertySheet::Create as a child: the sheet fills the parent, with its tab control; each
+    /// page is created hidden with its template's controls and initialized; page 0 is activated.
     /// </summary>
     public static int CreatePropertySheet(CPropertySheet* @this, CWnd* pParentWnd)
     {
@@ -443,6 +443,7 @@ public static unsafe partial class Native
             return 0;
         }
         Wnd sheet = CreateWindow(@this, "PropertySheet", parent, 0, 0, 0, parent.Width, parent.Height, true);
+        CreateWindow(null, "Tab", sheet, TabControlId, 0, 0, sheet.Width, TabHeight, true);
         foreach (int page in SheetPages(@this))
         {
             Wnd pageWnd = CreateWindow((void*)page, "Page", sheet, 0, 0, TabHeight, sheet.Width, Math.Max(0, sheet.Height - TabHeight), false);

@@ -29,7 +29,7 @@ public unsafe struct AFX_MSGMAP_ENTRY
 /// <summary>A window of the stand-in's window manager.</summary>
 public sealed class Wnd
 {
-    public int Handle, Object, Id, X, Y, Width, Height, Limit, Check, Selected = -1, ScrollPos, ActivePage = -1;
+    public int Handle, Object, Id, X, Y, Width, Height, Limit, Check, Selected = -1, ScrollPos, ActivePage = -1, Image, Position;
     public string Class, Text = "";
     public bool Visible, Enabled = true, Group, Destroyed;
     public Wnd Parent;
@@ -233,6 +233,7 @@ public static unsafe partial class Native
                 RecalcLayout((CSplitterWnd*)obj);
                 return 0;
             case (BaseClass.PropertySheet, WM_SIZE):
+                SetBounds(wnd.Children.FirstOrDefault(c => c.Id == TabControlId), 0, 0, wnd.Width, TabHeight);
                 foreach (int page in SheetPages((CPropertySheet*)obj))
                 {
                     SetBounds(WindowOf((void*)page), 0, TabHeight, wnd.Width, Math.Max(0, wnd.Height - TabHeight));
@@ -394,8 +395,12 @@ public static unsafe partial class Native
     public static void MoveWindow(CWnd* @this, int x, int y, int nWidth, int nHeight, int bRepaint) => SetBounds(WindowOf(@this), x, y, nWidth, nHeight);
 
     public const int LVM_GETITEMCOUNT = 4100, LVM_GETNEXTITEM = 4108, LVM_ENSUREVISIBLE = 4115, LVNI_SELECTED = 2;
+    public const int BM_SETIMAGE = 247, STM_SETIMAGE = 370, PBM_SETPOS = 1026, PSM_GETTABCONTROL = 1140, TabControlId = 12320;
 
-    /// <summary>The list messages act on the list's record; every other message is dispatched.</summary>
+    /// <summary>
+    /// The list, image, progress and sheet messages act on the window's record (an image or
+    /// position message returns the old one); every other message is dispatched.
+    /// </summary>
     public static int SendMessageA(HWND__* hWnd, uint Msg, uint wParam, int lParam)
     {
         Wnd wnd = Window((int)hWnd);
@@ -411,6 +416,15 @@ public static unsafe partial class Native
                 return (lParam & LVNI_SELECTED) != 0 && wnd.Selected > (int)wParam && wnd.Selected < wnd.Items.Count ? wnd.Selected : -1;
             case LVM_ENSUREVISIBLE:
                 return (int)wParam >= 0 && (int)wParam < wnd.Items.Count ? 1 : 0;
+            case BM_SETIMAGE:
+            case STM_SETIMAGE:
+                (wnd.Image, lParam) = (lParam, wnd.Image);
+                return lParam;
+            case PBM_SETPOS:
+                (wnd.Position, wParam) = ((int)wParam, (uint)wnd.Position);
+                return (int)wParam;
+            case PSM_GETTABCONTROL:
+                return wnd.Children.FirstOrDefault(c => c.Id == TabControlId)?.Handle ?? 0;
             default:
                 return Dispatch(wnd, Msg, wParam, lParam);
         }
