@@ -18,6 +18,7 @@ internal partial class Module1
     private static readonly Dictionary<string, int> classVtables = new Dictionary<string, int>();
     private static readonly Dictionary<string, int> messageMaps = new Dictionary<string, int>();
     private static readonly Dictionary<string, int> texts = new Dictionary<string, int>();
+    private static readonly Dictionary<string, int> runtimeClasses = new Dictionary<string, int>();
 
     internal static int GetRunEmail()
     {
@@ -99,8 +100,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static CRuntimeClass* RuntimeClass(string className, int size, delegate*<CObject*> factory, CRuntimeClass* baseClass)
     {
-        string key = "class " + className;
-        if (!messageMaps.TryGetValue(key, out int record))
+        if (!runtimeClasses.TryGetValue(className, out int record))
         {
             CRuntimeClass* created = (CRuntimeClass*)calloc(1u, (uint)sizeof(CRuntimeClass));
             *(int*)created = (int)Text(className);
@@ -108,7 +108,7 @@ internal partial class Module1
             *(delegate*<CObject*>*)((nint)created + 16) = factory;
             *(int*)((nint)created + 24) = (int)baseClass;
             record = (int)created;
-            messageMaps[key] = record;
+            runtimeClasses[className] = record;
         }
         return (CRuntimeClass*)record;
     }
@@ -390,11 +390,11 @@ internal partial class Module1
                 growBy = System.Math.Min(1024, System.Math.Max(4, size / 8));
             }
             int newCapacity = (data == 0) ? nNewSize : System.Math.Max(nNewSize, capacity + growBy);
-            uint bytes;
-            if (CheckedAdd(&bytes, 0u, (uint)newCapacity * (uint)elementSize) != 0 || (long)newCapacity * elementSize > int.MaxValue)
+            if ((long)newCapacity * elementSize > int.MaxValue)
             {
                 AfxThrowInvalidArgException();
             }
+            uint bytes = (uint)(newCapacity * elementSize);
             void* grown = calloc((uint)newCapacity, (uint)elementSize);
             if (grown == null)
             {

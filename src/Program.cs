@@ -56,7 +56,6 @@ internal partial class Module1
         CCommandLineInfo* info = ConstructCommandLineInfo((CCommandLineInfo*)@new((uint)sizeof(CCommandLineInfo)));
         ParseCommandLine((CWinApp*)@this, info);
         int processed = ProcessShellCommand((CWinApp*)@this, info);
-        DestroyCommandLineInfo(info);
         delete(info);
         if (processed == 0)
         {

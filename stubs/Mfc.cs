@@ -83,10 +83,6 @@ public static unsafe partial class Native
         return @this;
     }
 
-    public static void DestroyCommandLineInfo(CCommandLineInfo* @this)
-    {
-    }
-
     public static void ParseCommandLine(CWinApp* @this, CCommandLineInfo* pParamInfo) => *(int*)((nint)pParamInfo + 4) = 0;
 
     /// <summary>A new file: the first template opens a new document in a new frame.</summary>
