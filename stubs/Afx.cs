@@ -24,7 +24,6 @@ public static unsafe partial class Native
 {
     private static readonly Dictionary<string, int> baseClasses = new Dictionary<string, int>();
     private static readonly Dictionary<int, FileStream> archives = new Dictionary<int, FileStream>();
-    private static MfcException currentException;
 
     private static CRuntimeClass* BaseRuntimeClass(string name, int size)
     {
@@ -46,21 +45,20 @@ public static unsafe partial class Native
     public static CRuntimeClass* GetPropertyPageClass() => BaseRuntimeClass("CPropertyPage", sizeof(CPropertyPage));
     public static CRuntimeClass* GetPropertySheetClass() => BaseRuntimeClass("CPropertySheet", sizeof(CPropertySheet));
 
-    private static void Throw(MfcException exception)
-    {
-        currentException = exception;
-        throw exception;
-    }
+    private static void Throw(MfcException exception) => throw exception;
 
     public static void AfxThrowInvalidArgException() => Throw(new MfcException("CInvalidArgException"));
     public static void AfxThrowMemoryException() => Throw(new MfcException("CMemoryException"));
     public static void AfxThrowOleException(int sc) => Throw(new MfcException("COleException", sc));
     public static void AfxThrowArchiveException(int cause, sbyte* lpszArchiveName) => Throw(new MfcException("CArchiveException", cause));
 
-    /// <summary>Ends a TRY block: the exception it caught is no longer current.</summary>
-    public static void AfxTryCleanup() => currentException = null;
-
-    public static MfcException CurrentException => currentException;
+    /// <summary>
+    /// Ends a TRY block. MFC exceptions are managed exceptions here, which unwind by themselves,
+    /// so there is no exception link left to pop.
+    /// </summary>
+    public static void AfxTryCleanup()
+    {
+    }
 
     /// <summary>A CArchive on a file; mode 1 loads (offset 24), 0 stores.</summary>
     public static CArchive* ConstructArchive(CArchive* @this, string path, int mode)

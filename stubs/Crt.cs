@@ -214,7 +214,6 @@ public static unsafe partial class Native
 
     public static void* _encode_pointer(void* Ptr) => (void*)((nint)Ptr ^ pointerCookie);
     public static void* _decode_pointer(void* Ptr) => (void*)((nint)Ptr ^ pointerCookie);
-    public static void* _encoded_null() => _encode_pointer(null);
 
     /// <summary>The C runtime's end: flushes the standard streams.</summary>
     public static void _cexit()

@@ -133,8 +133,6 @@ public static unsafe partial class Native
         return Gdiplus.Status.Ok;
     }
 
-    public static Gdiplus.Status GdipDisposeImage(Gdiplus.GpImage* image) => DeleteObject(image) != 0 ? Gdiplus.Status.Ok : Gdiplus.Status.InvalidParameter;
-
     public static Gdiplus.Status GdipGetImageGraphicsContext(Gdiplus.GpImage* image, Gdiplus.GpGraphics** result)
     {
         if (!bitmaps.ContainsKey((int)image))
@@ -186,7 +184,7 @@ public static unsafe partial class Native
         return Gdiplus.Status.Ok;
     }
 
-    /// <summary>Locks a rectangle of the bitmap's pixels; a second lock is refused until UnlockBits.</summary>
+    /// <summary>Locks a rectangle of the bitmap's pixels; a locked bitmap refuses another lock.</summary>
     public static Gdiplus.Status GdipBitmapLockBits(Gdiplus.GpBitmap* bitmap, Gdiplus.Rect* rect, uint flags, int format, Gdiplus.BitmapData* lockedBitmapData)
     {
         if (!bitmaps.TryGetValue((int)bitmap, out Bitmap locked) || lockedBitmapData == null)
@@ -204,16 +202,6 @@ public static unsafe partial class Native
         }
         locked.Locked = 1;
         *lockedBitmapData = new Gdiplus.BitmapData { Width = area.Width, Height = area.Height, Stride = locked.Width * 4, PixelFormat = format, Scan0 = (int)Pixel(locked, area.X, area.Y) };
-        return Gdiplus.Status.Ok;
-    }
-
-    public static Gdiplus.Status GdipBitmapUnlockBits(Gdiplus.GpBitmap* bitmap, Gdiplus.BitmapData* lockedBitmapData)
-    {
-        if (!bitmaps.TryGetValue((int)bitmap, out Bitmap locked) || locked.Locked == 0)
-        {
-            return Gdiplus.Status.Win32Error;
-        }
-        locked.Locked = 0;
         return Gdiplus.Status.Ok;
     }
 }

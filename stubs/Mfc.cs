@@ -475,16 +475,6 @@ public static unsafe partial class Native
         return 1;
     }
 
-    public static CPropertyPage* GetActivePage(CPropertySheet* @this)
-    {
-        Wnd sheet = WindowOf(@this);
-        return sheet == null || sheet.ActivePage < 0 ? null : (CPropertyPage*)SheetPages(@this)[sheet.ActivePage];
-    }
-
-    public static int GetPageCount(CPropertySheet* @this) => SheetPages(@this).Count;
-
-    public static int GetPageIndex(CPropertySheet* @this, CPropertyPage* pPage) => SheetPages(@this).IndexOf((int)pPage);
-
     /// <summary>CPropertyPage: CDialog's layout, with the page's template ID at 84.</summary>
     public static CPropertyPage* ConstructPropertyPage(CPropertyPage* @this, uint nIDTemplate, uint nIDCaption, uint nIDHeaderTitle)
     {
@@ -696,7 +686,9 @@ public static unsafe partial class Native
         }
         else if (Str(value).Length > nChars)
         {
-            messageBoxes.Add("Enter no more than " + nChars + " characters.");
+            sbyte* message = NewAnsi("Enter no more than " + nChars + " characters.");
+            AfxMessageBox(message, 48, 0);
+            Release(message);
             throw new UserException();
         }
     }

@@ -306,8 +306,6 @@ public static unsafe partial class Native
         return @this;
     }
 
-    public static void DestroyWnd(CWnd* @this) => DestroyWindow(WindowOf(@this));
-
     /// <summary>The window's object; a window with none gets a plain CWnd that stays attached.</summary>
     public static CWnd* WndFromHandle(HWND__* hWndTemp)
     {
@@ -326,8 +324,6 @@ public static unsafe partial class Native
     }
 
     public static HWND__* GetParent(HWND__* hWndChild) => (HWND__*)(Window((int)hWndChild)?.Parent?.Handle ?? 0);
-
-    public static CWnd* GetParentWnd(CWnd* @this) => WndFromHandle(GetParent((HWND__*)*(int*)((nint)@this + 32)));
 
     public static CWnd* GetDlgItem(CWnd* @this, int nID)
     {
