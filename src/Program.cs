@@ -141,7 +141,7 @@ internal partial class Module1
         CFileDialog* dialog = ConstructFileDialog((CFileDialog*)@new((uint)sizeof(CFileDialog)), 1, null, null, 4102u, Text("Pictures (*.jpg;*.bmp;*.png)|*.jpg;*.bmp;*.png||"), (CWnd*)@this, 0u);
         if (FileDialogDoModal(dialog) == 1)
         {
-            MfcString* path = ConstructString((MfcString*)@new((uint)sizeof(MfcString)));
+            MfcString* path = (MfcString*)@new((uint)sizeof(MfcString));
             GetFileDialogPathName(dialog, path);
             CListCtrl* list = PageList(@this, 392);
             InsertItem(list, GetItemCount(list), GetString((ATL.an*)path));
