@@ -313,7 +313,7 @@ internal partial class Module1
     {
         MfcString* value = (MfcString*)@new((uint)sizeof(MfcString));
         GetProfileString((CWinApp*)theApp, value, Text("Settings"), Text(entry), Text("0"));
-        int option = atoi(GetString((ATL.an*)value));
+        int option = atoi(GetString((ATL.CSimpleStringA*)value));
         DestroyString(value);
         delete(value);
         return option;

@@ -41,7 +41,7 @@ internal partial class Module1
     /// Uninitialized.
     /// </summary>
     [FixedAddressValueType]
-    internal static b.Progress.State coreProgressState;
+    internal static CrtImplementationDetails.Progress.State coreProgressState;
     
     /// <summary>
     /// Cleared by ResetCppModuleLoaded. No method here sets it to true.
@@ -50,7 +50,7 @@ internal partial class Module1
     internal static bool cppModuleLoaded;
     
     [FixedAddressValueType]
-    internal static b.Progress.State domainProgressState;
+    internal static CrtImplementationDetails.Progress.State domainProgressState;
     
     /// <summary>
     /// DomainUnload does nothing unless this is nonzero. After ResetExitCallbackEnabled stores 0,
@@ -60,10 +60,10 @@ internal partial class Module1
     internal static int exitCallbackEnabled;
     
     [FixedAddressValueType]
-    internal static b.Progress.State registrationProgressState;
+    internal static CrtImplementationDetails.Progress.State registrationProgressState;
     
     [FixedAddressValueType]
-    internal static b.Progress.State unloadProgressState;
+    internal static CrtImplementationDetails.Progress.State unloadProgressState;
     
     /// <summary>
     /// Capacity of the app-domain exit list, in entries. _initatexit_app_domain sets it to 32,
@@ -92,17 +92,17 @@ internal partial class Module1
     [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity()]
-    public unsafe extern static sbyte* GetString(ATL.an* @this);
+    public unsafe extern static sbyte* GetString(ATL.CSimpleStringA* @this);
     
     [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity()]
-    public unsafe extern static void ReleaseSimpleString(ATL.an* @this);
+    public unsafe extern static void ReleaseSimpleString(ATL.CSimpleStringA* @this);
     
     [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity()]
-    public unsafe extern static int GetSimpleStringLength(ATL.an* @this);
+    public unsafe extern static int GetSimpleStringLength(ATL.CSimpleStringA* @this);
     
     [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -283,7 +283,7 @@ internal partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity()]
     [return: MarshalAs(UnmanagedType.U1)]
-    public unsafe extern static bool IsSimpleStringEmpty(ATL.an* @this);
+    public unsafe extern static bool IsSimpleStringEmpty(ATL.CSimpleStringA* @this);
     
     [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -308,7 +308,7 @@ internal partial class Module1
     [DllImport("", EntryPoint="", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity()]
-    public unsafe extern static void FormatSimpleString(ATL.an* @this, sbyte* text, int textLength, sbyte* locale, int localeLength);
+    public unsafe extern static void FormatSimpleString(ATL.CSimpleStringA* @this, sbyte* text, int textLength, sbyte* locale, int localeLength);
     
     [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -622,27 +622,27 @@ internal partial class Module1
     [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity()]
-    public unsafe extern static char* GetWideString(ATL.cu* @this);
+    public unsafe extern static char* GetWideString(ATL.CSimpleStringW* @this);
     
     [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity()]
-    public unsafe extern static ATL.cv* ConstructWideString(ATL.cv* @this, char* lpstrBuffer);
+    public unsafe extern static ATL.CStringW* ConstructWideString(ATL.CStringW* @this, char* lpstrBuffer);
     
     [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity()]
-    public unsafe extern static void DestroyWideString(ATL.cv* @this);
+    public unsafe extern static void DestroyWideString(ATL.CStringW* @this);
     
     [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity()]
-    public unsafe extern static int CompareWideString(ATL.cv* @this, char* lpstrBuffer);
+    public unsafe extern static int CompareWideString(ATL.CStringW* @this, char* lpstrBuffer);
     
     [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity()]
-    public unsafe extern static ATL.cv* CombineWideString(ATL.cv* @this, ATL.cv* rString, char* pstrBuffer, int* pnValue);
+    public unsafe extern static ATL.CStringW* CombineWideString(ATL.CStringW* @this, ATL.CStringW* rString, char* pstrBuffer, int* pnValue);
     
     [DllImport("", EntryPoint="", CallingConvention=CallingConvention.ThisCall, SetLastError=true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
@@ -1572,7 +1572,7 @@ internal partial class Module1
         return ahd();
     }
     
-    internal unsafe static void* SafeAllocate(ATL._ATL_SAFE_ALLOCA_IMPL.am* @this, uint nRequestedSize)
+    internal unsafe static void* SafeAllocate(ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager* @this, uint nRequestedSize)
     {
         uint totalSize = 0;
         // Rejects sizes that would wrap when the 8-byte header is added. For 0xFFFFFFFA the
@@ -1586,7 +1586,7 @@ internal partial class Module1
         {
             ThrowHResult(-2147024809);
         }
-        ATL._ATL_SAFE_ALLOCA_IMPL.am.CAtlSafeAllocBufferNode* node = (ATL._ATL_SAFE_ALLOCA_IMPL.am.CAtlSafeAllocBufferNode*)malloc(totalSize);
+        ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager.CAtlSafeAllocBufferNode* node = (ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager.CAtlSafeAllocBufferNode*)malloc(totalSize);
         // When malloc fails, null is returned before the list is touched, so the head still names
         // the previous node.
         if (node == null)
@@ -2125,7 +2125,7 @@ internal partial class Module1
     /// Frees the buffer only when it is not the inline one at offset 4, because that one is part of
     /// the object itself. A null pointer also differs from offset 4, and free(null) does nothing.
     /// </summary>
-    internal unsafe static void WideConversionDestroy(ATL.cw* @this)
+    internal unsafe static void WideConversionDestroy(ATL.CA2WEX* @this)
     {
         char* buffer = (char*)*(int*)@this;
         if ((nint)buffer != (nint)@this + 4)
@@ -2140,7 +2140,7 @@ internal partial class Module1
     /// fits the 128-character inline buffer at offset 4; ConvAllocMemory chooses inline or heap
     /// storage.
     /// </summary>
-    internal unsafe static void WideConversionInit(ATL.cw* @this, sbyte* psz, uint nCodePage)
+    internal unsafe static void WideConversionInit(ATL.CA2WEX* @this, sbyte* psz, uint nCodePage)
     {
         if (psz == null)
         {
@@ -2676,7 +2676,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal unsafe static bool StringNotEquals(MfcString* str1, MfcString* str2)
     {
-        return CompareString(str1, GetString((ATL.an*)str2)) != 0;
+        return CompareString(str1, GetString((ATL.CSimpleStringA*)str2)) != 0;
     }
     
     internal unsafe static CRuntimeClass* FVEmailRecipEntryGetRuntimeClass()
@@ -3263,22 +3263,22 @@ internal partial class Module1
     
     internal static void ResetRegistrationProgress()
     {
-        registrationProgressState = b.Progress.State.Uninitialized;
+        registrationProgressState = CrtImplementationDetails.Progress.State.Uninitialized;
     }
     
     internal static void ResetDomainProgress()
     {
-        domainProgressState = b.Progress.State.Uninitialized;
+        domainProgressState = CrtImplementationDetails.Progress.State.Uninitialized;
     }
     
     internal static void ResetUnloadProgress()
     {
-        unloadProgressState = b.Progress.State.Uninitialized;
+        unloadProgressState = CrtImplementationDetails.Progress.State.Uninitialized;
     }
     
     internal static void ResetCoreProgress()
     {
-        coreProgressState = b.Progress.State.Uninitialized;
+        coreProgressState = CrtImplementationDetails.Progress.State.Uninitialized;
     }
     
     /// <summary>
@@ -3286,7 +3286,7 @@ internal partial class Module1
     /// in LanguageSupportInitialize reads this exact text through GCHandleCellGet. Each step
     /// overwrites the message left by the step before it.
     /// </summary>
-    internal unsafe static void InitializeDefaultDomain(b.LanguageSupport* pLanguageSupport)
+    internal unsafe static void InitializeDefaultDomain(CrtImplementationDetails.LanguageSupport* pLanguageSupport)
     {
         GCHandleCellAssign((GCHandleCell*)pLanguageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         awq();
@@ -3296,7 +3296,7 @@ internal partial class Module1
     /// Stages its own message, then registers DomainUnload so that it runs when the domain unloads.
     /// </summary>
     [DebuggerStepThrough()]
-    internal unsafe static void InitializeUninitializer(b.LanguageSupport* pLanguageSupport)
+    internal unsafe static void InitializeUninitializer(CrtImplementationDetails.LanguageSupport* pLanguageSupport)
     {
         GCHandleCellAssign((GCHandleCell*)pLanguageSupport, "The C++ module failed to load during registration for the unload events.\n");
         RegisterModuleUninitializer(new System.EventHandler(DomainUnload));
@@ -3356,7 +3356,7 @@ internal partial class Module1
     /// </summary>
     [DebuggerStepThrough()]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    internal unsafe static void LanguageSupportCleanup(b.LanguageSupport* pLanguageSupport, System.Exception innerException)
+    internal unsafe static void LanguageSupportCleanup(CrtImplementationDetails.LanguageSupport* pLanguageSupport, System.Exception innerException)
     {
         try
         {
@@ -3386,7 +3386,7 @@ internal partial class Module1
     /// </summary>
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [DebuggerStepThrough()]
-    internal unsafe static void LanguageSupportInitialize(b.LanguageSupport* pLanguageSupport)
+    internal unsafe static void LanguageSupportInitialize(CrtImplementationDetails.LanguageSupport* pLanguageSupport)
     {
         bool incremented = false;
         RuntimeHelpers.PrepareConstrainedRegions();
@@ -3426,13 +3426,13 @@ internal partial class Module1
     /// Gives the language-support object its handle cell for staged messages.
     /// LanguageSupportDestroy frees that cell.
     /// </summary>
-    internal unsafe static b.LanguageSupport* LanguageSupportConstruct(b.LanguageSupport* pLanguageSupport)
+    internal unsafe static CrtImplementationDetails.LanguageSupport* LanguageSupportConstruct(CrtImplementationDetails.LanguageSupport* pLanguageSupport)
     {
         GCHandleCellConstruct((GCHandleCell*)pLanguageSupport);
         return pLanguageSupport;
     }
     
-    internal unsafe static void LanguageSupportDestroy(b.LanguageSupport* pLanguageSupport)
+    internal unsafe static void LanguageSupportDestroy(CrtImplementationDetails.LanguageSupport* pLanguageSupport)
     {
         GCHandleCellDestroy((GCHandleCell*)pLanguageSupport);
     }
@@ -3562,12 +3562,12 @@ internal partial class Module1
     }
     
     /// <summary>
-    /// Takes the module that defines b.ThisModule, the one that method tokens are resolved against.
+    /// Takes the module that defines CrtImplementationDetails.ThisModule, the one that method tokens are resolved against.
     /// </summary>
     [DebuggerStepThrough()]
     internal static System.ModuleHandle GetThisModuleHandle()
     {
-        return typeof(b.ThisModule).Module.ModuleHandle;
+        return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
     
     /// <summary>

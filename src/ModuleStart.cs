@@ -96,16 +96,16 @@ internal partial class Module1
     /// LanguageSupportInitialize's main work. Each step stages its own failure message in the
     /// handle cell before it runs.
     /// </summary>
-    internal unsafe static void axe(b.LanguageSupport* pLanguageSupport)
+    internal unsafe static void axe(CrtImplementationDetails.LanguageSupport* pLanguageSupport)
     {
-        coreProgressState = b.Progress.State.Started;
+        coreProgressState = CrtImplementationDetails.Progress.State.Started;
         if (NeedsModuleInitialization())
         {
-            domainProgressState = b.Progress.State.Started;
+            domainProgressState = CrtImplementationDetails.Progress.State.Started;
             InitializeDefaultDomain(pLanguageSupport);
-            domainProgressState = b.Progress.State.Completed;
+            domainProgressState = CrtImplementationDetails.Progress.State.Completed;
         }
-        registrationProgressState = b.Progress.State.Started;
+        registrationProgressState = CrtImplementationDetails.Progress.State.Started;
         GCHandleCellAssign((GCHandleCell*)pLanguageSupport, "The C++ module failed to load during native initialization.\n");
         if (_initatexit_m() == 0)
         {
@@ -115,12 +115,12 @@ internal partial class Module1
         GCHandleCellAssign((GCHandleCell*)pLanguageSupport, "The C++ module failed to load during appdomain initialization.\n");
         _initatexit_app_domain();
         RegisterAppDomainExit();
-        registrationProgressState = b.Progress.State.Completed;
-        unloadProgressState = b.Progress.State.Started;
+        registrationProgressState = CrtImplementationDetails.Progress.State.Completed;
+        unloadProgressState = CrtImplementationDetails.Progress.State.Started;
         InitializeUninitializer(pLanguageSupport);
         exitCallbackEnabled = 1;
-        unloadProgressState = b.Progress.State.Completed;
-        coreProgressState = b.Progress.State.Completed;
+        unloadProgressState = CrtImplementationDetails.Progress.State.Completed;
+        coreProgressState = CrtImplementationDetails.Progress.State.Completed;
     }
 
     /// <summary>

@@ -19,7 +19,7 @@ internal partial class Module1
     [System.STAThread]
     internal unsafe static int Main()
     {
-        b.LanguageSupport* support = (b.LanguageSupport*)@new((uint)sizeof(b.LanguageSupport));
+        CrtImplementationDetails.LanguageSupport* support = (CrtImplementationDetails.LanguageSupport*)@new((uint)sizeof(CrtImplementationDetails.LanguageSupport));
         LanguageSupportConstruct(support);
         LanguageSupportInitialize(support);
         RegisterTemplates();
@@ -144,7 +144,7 @@ internal partial class Module1
             MfcString* path = (MfcString*)@new((uint)sizeof(MfcString));
             GetFileDialogPathName(dialog, path);
             CListCtrl* list = PageList(@this, 392);
-            InsertItem(list, GetItemCount(list), GetString((ATL.an*)path));
+            InsertItem(list, GetItemCount(list), GetString((ATL.CSimpleStringA*)path));
             DestroyString(path);
             delete(path);
         }
@@ -162,8 +162,8 @@ internal partial class Module1
         if (DoModal((CDialog*)dialog) == 1)
         {
             CListCtrl* list = PageList(@this, 396);
-            int item = InsertItem(list, GetItemCount(list), GetString((ATL.an*)((nint)dialog + 120)));
-            SetItemText(list, item, 1, GetString((ATL.an*)((nint)dialog + 124)));
+            int item = InsertItem(list, GetItemCount(list), GetString((ATL.CSimpleStringA*)((nint)dialog + 120)));
+            SetItemText(list, item, 1, GetString((ATL.CSimpleStringA*)((nint)dialog + 124)));
         }
         DestroyDialogWithStrings((CDialog*)dialog, 120, 2);
     }

@@ -32,7 +32,7 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct HandleSlot { }
 internal enum __enative_startup_state { __uninitialized, __initializing, __initialized }
 
-namespace b
+namespace CrtImplementationDetails
 {
     [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct LanguageSupport { }
     internal struct Progress

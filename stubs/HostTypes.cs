@@ -78,10 +78,10 @@ public struct tagBITMAPINFO { public int biSize, biWidth, biHeight; public ushor
 
 namespace ATL
 {
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct an { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct cu { }
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct cv { }
-    [StructLayout(LayoutKind.Sequential, Size = 260)] public struct cw { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct CSimpleStringA { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct CSimpleStringW { }
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct CStringW { }
+    [StructLayout(LayoutKind.Sequential, Size = 260)] public struct CA2WEX { }
     [StructLayout(LayoutKind.Sequential, Size = 4)] public struct IAtlStringMgr { }
     [StructLayout(LayoutKind.Sequential, Size = 48)] public struct CImage
     {
@@ -91,7 +91,7 @@ namespace ATL
 
 namespace ATL._ATL_SAFE_ALLOCA_IMPL
 {
-    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct am
+    [StructLayout(LayoutKind.Sequential, Size = 4)] public struct CAtlSafeAllocBufferManager
     {
         [StructLayout(LayoutKind.Sequential, Size = 8)] public struct CAtlSafeAllocBufferNode { }
     }

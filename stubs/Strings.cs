@@ -30,7 +30,7 @@ public static unsafe partial class Native
         return @this;
     }
 
-    public static sbyte* GetString(ATL.an* @this) => (sbyte*)((MfcString*)@this)->Chars;
+    public static sbyte* GetString(ATL.CSimpleStringA* @this) => (sbyte*)((MfcString*)@this)->Chars;
 
     /// <summary>Ordinal comparison, as strcmp: negative, 0 or positive.</summary>
     public static int CompareString(MfcString* @this, sbyte* lpsz) => System.Math.Sign(string.CompareOrdinal(Str(@this), Ansi(lpsz) ?? ""));

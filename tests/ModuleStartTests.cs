@@ -10,7 +10,7 @@ public unsafe class ModuleStartTests
 
     private static void Second() => ran.Add("second");
 
-    private static b.LanguageSupport* NewSupport() => Module1.LanguageSupportConstruct((b.LanguageSupport*)Module1.@new(4));
+    private static CrtImplementationDetails.LanguageSupport* NewSupport() => Module1.LanguageSupportConstruct((CrtImplementationDetails.LanguageSupport*)Module1.@new(4));
 
     [Fact]
     public void InitializeMakesTheExitListsAndEnablesTheUnloadCallback()
@@ -19,7 +19,7 @@ public unsafe class ModuleStartTests
         Module1.LanguageSupportInitialize(NewSupport());
         Assert.Equal(users + 1, Module1.afu);
         Assert.Equal(1, Module1.exitCallbackEnabled);
-        Assert.Equal(b.Progress.State.Completed, Module1.coreProgressState);
+        Assert.Equal(CrtImplementationDetails.Progress.State.Completed, Module1.coreProgressState);
         Assert.True(Module1.axt());
         Assert.True(Module1.afr);
         Assert.True(Module1.age != Module1.agf);
@@ -79,7 +79,7 @@ public unsafe class ModuleStartTests
         Module1.DomainUnload(null, EventArgs.Empty);
         Assert.Equal(users - 1, Module1.afu);
         Assert.Equal(0, Module1.exitCallbackEnabled);
-        Assert.Equal(b.Progress.State.Uninitialized, Module1.coreProgressState);
+        Assert.Equal(CrtImplementationDetails.Progress.State.Uninitialized, Module1.coreProgressState);
     }
 
     [Fact]

@@ -4,9 +4,9 @@ using Xunit;
 
 public unsafe class TextAndMemoryTests
 {
-    private static ATL.cw* Convert(string text, uint codePage)
+    private static ATL.CA2WEX* Convert(string text, uint codePage)
     {
-        var conversion = (ATL.cw*)Module1.calloc(1, 260);
+        var conversion = (ATL.CA2WEX*)Module1.calloc(1, 260);
         Module1.WideConversionInit(conversion, text == null ? null : Module1.Text(text), codePage);
         return conversion;
     }
@@ -14,11 +14,11 @@ public unsafe class TextAndMemoryTests
     [Fact]
     public void WideConversionUsesTheInlineBufferOrTheHeap()
     {
-        ATL.cw* small = Convert("abc", 0);
+        ATL.CA2WEX* small = Convert("abc", 0);
         Assert.Equal((int)small + 4, *(int*)small);
         Assert.Equal("abc", new string((char*)*(int*)small));
         string text = "Grüße " + new string('z', 200);
-        ATL.cw* large = Convert(text, 65001);
+        ATL.CA2WEX* large = Convert(text, 65001);
         Assert.NotEqual((int)large + 4, *(int*)large);
         Assert.Equal(text, new string((char*)*(int*)large));
         Module1.WideConversionDestroy(large);
@@ -47,7 +47,7 @@ public unsafe class TextAndMemoryTests
     [Fact]
     public void SafeAllocateChainsItsBlocksAndRejectsWrappingSizes()
     {
-        var head = (ATL._ATL_SAFE_ALLOCA_IMPL.am*)Module1.calloc(1, 4);
+        var head = (ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager*)Module1.calloc(1, 4);
         void* first = Module1.SafeAllocate(head, 16);
         void* second = Module1.SafeAllocate(head, 16);
         Assert.Equal((int)second - 8, *(int*)head);
