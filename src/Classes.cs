@@ -348,17 +348,17 @@ internal partial class Module1
         WriteProfileString((CWinApp*)theApp, Text("Settings"), Text("SecondOption"), Text(ams(@this).ToString()));
     }
 
-    internal unsafe static void aio(ao* @this, int nNewSize, int nGrowBy)
+    internal unsafe static void StringArraySetSize(StringArray* @this, int nNewSize, int nGrowBy)
     {
         ArraySetSize(@this, nNewSize, nGrowBy, 4, &StringConstruct, &StringDestroy);
     }
 
-    internal unsafe static void aoe(ap* @this, int nNewSize, int nGrowBy)
+    internal unsafe static void PictureArraySetSize(PictureArray* @this, int nNewSize, int nGrowBy)
     {
         ArraySetSize(@this, nNewSize, nGrowBy, 32, &PictureConstruct, &PictureDestroy);
     }
 
-    internal unsafe static void aoh(aq* @this, int nNewSize, int nGrowBy)
+    internal unsafe static void RecipientArraySetSize(RecipientArray* @this, int nNewSize, int nGrowBy)
     {
         ArraySetSize(@this, nNewSize, nGrowBy, 20, &RecipientConstruct, &RecipientDestroy);
     }

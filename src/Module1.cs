@@ -1783,7 +1783,7 @@ internal partial class Module1
         return SendMessageA((HWND__*)*(int*)((nint)@this + 32), 4115u, (uint)nItem, (ushort)bPartialOK);
     }
     
-    internal unsafe static void SerializeStringArray(ao* @this, CArchive* p)
+    internal unsafe static void SerializeStringArray(StringArray* @this, CArchive* p)
     {
         if ((*(int*)((nint)p + 24) & 1) == 0)
         {
@@ -1792,7 +1792,7 @@ internal partial class Module1
         else
         {
             uint count = ReadCount(p);
-            aio(@this, (int)count, -1);
+            StringArraySetSize(@this, (int)count, -1);
         }
         SerializeStringElements(p, (MfcString*)*(int*)((nint)@this + 4), *(int*)((nint)@this + 8));
     }
@@ -2172,7 +2172,7 @@ internal partial class Module1
     /// index below 0, or at or beyond the count at offset 8, raises an invalid-argument exception.
     /// With a count of 3, index 2 gives buffer + 8 and index 3 throws.
     /// </summary>
-    internal unsafe static MfcString* StringArrayElementAt(ao* @this, int nIndex)
+    internal unsafe static MfcString* StringArrayElementAt(StringArray* @this, int nIndex)
     {
         if (nIndex >= 0 && nIndex < *(int*)((nint)@this + 8))
         {
@@ -2185,7 +2185,7 @@ internal partial class Module1
     /// <summary>
     /// 32-byte stride, so index 2 is buffer + 64. Same bounds rule against the count at offset 8.
     /// </summary>
-    internal unsafe static CPicture* PictureArrayElementAt(ap* @this, int nIndex)
+    internal unsafe static CPicture* PictureArrayElementAt(PictureArray* @this, int nIndex)
     {
         if (nIndex >= 0 && nIndex < *(int*)((nint)@this + 8))
         {
@@ -2195,7 +2195,7 @@ internal partial class Module1
         return null;
     }
     
-    internal unsafe static void SerializePictureArray(ap* @this, CArchive* p)
+    internal unsafe static void SerializePictureArray(PictureArray* @this, CArchive* p)
     {
         if ((*(int*)((nint)p + 24) & 1) == 0)
         {
@@ -2204,7 +2204,7 @@ internal partial class Module1
         else
         {
             uint count = ReadCount(p);
-            aoe(@this, (int)count, -1);
+            PictureArraySetSize(@this, (int)count, -1);
         }
         SerializePictureElements(p, (CPicture*)*(int*)((nint)@this + 4), *(int*)((nint)@this + 8));
     }
@@ -2212,7 +2212,7 @@ internal partial class Module1
     /// <summary>
     /// 20-byte stride, so index 3 is buffer + 60.
     /// </summary>
-    internal unsafe static CEmailRecipient* RecipientArrayElementAt(aq* @this, int nIndex)
+    internal unsafe static CEmailRecipient* RecipientArrayElementAt(RecipientArray* @this, int nIndex)
     {
         if (nIndex >= 0 && nIndex < *(int*)((nint)@this + 8))
         {
@@ -2223,10 +2223,10 @@ internal partial class Module1
     }
     
     /// <summary>
-    /// Same store/load split again, with aoh sizing the target before the 20-byte records are
-    /// moved.
+    /// Same store/load split again, with RecipientArraySetSize sizing the target before the
+    /// 20-byte records are moved.
     /// </summary>
-    internal unsafe static void SerializeRecipientArray(aq* @this, CArchive* p)
+    internal unsafe static void SerializeRecipientArray(RecipientArray* @this, CArchive* p)
     {
         if ((*(int*)((nint)p + 24) & 1) == 0)
         {
@@ -2235,7 +2235,7 @@ internal partial class Module1
         else
         {
             uint count = ReadCount(p);
-            aoh(@this, (int)count, -1);
+            RecipientArraySetSize(@this, (int)count, -1);
         }
         SerializeRecipientElements(p, (CEmailRecipient*)*(int*)((nint)@this + 4), *(int*)((nint)@this + 8));
     }

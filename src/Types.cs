@@ -23,11 +23,11 @@ using System.Runtime.InteropServices;
 [StructLayout(LayoutKind.Sequential, Size = 32)] internal struct CPicture { }
 [StructLayout(LayoutKind.Sequential, Size = 20)] internal struct CEmailRecipient { }
 /// <summary>CArray&lt;CString&gt;: vptr, data 4, size 8, capacity 12, grow-by 16.</summary>
-[StructLayout(LayoutKind.Sequential, Size = 20)] internal struct ao { }
-/// <summary>CArray&lt;CPicture&gt;, laid out as ao.</summary>
-[StructLayout(LayoutKind.Sequential, Size = 20)] internal struct ap { }
-/// <summary>CArray&lt;CEmailRecipient&gt;, laid out as ao.</summary>
-[StructLayout(LayoutKind.Sequential, Size = 20)] internal struct aq { }
+[StructLayout(LayoutKind.Sequential, Size = 20)] internal struct StringArray { }
+/// <summary>CArray&lt;CPicture&gt;, laid out as StringArray.</summary>
+[StructLayout(LayoutKind.Sequential, Size = 20)] internal struct PictureArray { }
+/// <summary>CArray&lt;CEmailRecipient&gt;, laid out as StringArray.</summary>
+[StructLayout(LayoutKind.Sequential, Size = 20)] internal struct RecipientArray { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct GCHandleCell { }
 [StructLayout(LayoutKind.Sequential, Size = 4)] internal struct HandleSlot { }
 internal enum __enative_startup_state { __uninitialized, __initializing, __initialized }
