@@ -113,40 +113,40 @@ internal partial class Module1
         return (CRuntimeClass*)record;
     }
 
-    internal unsafe static AFX_MSGMAP* ahd()
+    internal unsafe static AFX_MSGMAP* EmailConfirmDlgGetThisMessageMap()
     {
         return MessageMap("CEmailConfirmDlg", Native.BaseMap(BaseClass.Dialog));
     }
 
-    internal unsafe static AFX_MSGMAP* ahy()
+    internal unsafe static AFX_MSGMAP* EmailRecipientPageGetThisMessageMap()
     {
         return MessageMap("CEmailRecipientPage", Native.BaseMap(BaseClass.PropertyPage),
             On(WM_NOTIFY, LVN_ITEMCHANGED, 1062u, 1062u, AfxSig.notify, (delegate*<CEmailRecipientPage*, tagNMHDR*, int*, void>)&EmailRecipientPageOnItemChanged));
     }
 
-    internal unsafe static AFX_MSGMAP* aiq()
+    internal unsafe static AFX_MSGMAP* EpeAppGetThisMessageMap()
     {
         return MessageMap("CEpeApp", Native.BaseMap(BaseClass.WinApp),
             OnCommand(ID_APP_ABOUT, (delegate*<CEpeApp*, void>)&EpeAppOnAppAbout));
     }
 
-    internal unsafe static AFX_MSGMAP* ajc()
+    internal unsafe static AFX_MSGMAP* AboutDlgGetThisMessageMap()
     {
         return MessageMap("CAboutDlg", Native.BaseMap(BaseClass.Dialog));
     }
 
-    internal unsafe static AFX_MSGMAP* akw()
+    internal unsafe static AFX_MSGMAP* EpeDocGetThisMessageMap()
     {
         return MessageMap("CEpeDoc", Native.BaseMap(BaseClass.Document));
     }
 
-    internal unsafe static AFX_MSGMAP* aos()
+    internal unsafe static AFX_MSGMAP* ERPageGetThisMessageMap()
     {
         return MessageMap("CERPage", Native.BaseMap(BaseClass.PropertyPage),
             On(WM_NOTIFY, LVN_ITEMCHANGED, 1069u, 1069u, AfxSig.notify, (delegate*<CERPage*, tagNMHDR*, int*, void>)&ERPageOnItemChanged));
     }
 
-    internal unsafe static AFX_MSGMAP* aqf()
+    internal unsafe static AFX_MSGMAP* FormViewGetThisMessageMap()
     {
         return MessageMap("FormView", Native.BaseMap(BaseClass.FormView),
             On(WM_SIZE, 0u, 0u, 0u, AfxSig.vwii, (delegate*<FormView*, uint, int, int, void>)&FormViewOnSize),
@@ -154,22 +154,22 @@ internal partial class Module1
             OnCommand(ID_ADD_RECIPIENT, (delegate*<FormView*, void>)&FormViewOnAddRecipient));
     }
 
-    internal unsafe static AFX_MSGMAP* arw()
+    internal unsafe static AFX_MSGMAP* FVEmailRecipEntryGetThisMessageMap()
     {
         return MessageMap("CFVEmailRecipEntry", Native.BaseMap(BaseClass.Dialog));
     }
 
-    internal unsafe static AFX_MSGMAP* asg()
+    internal unsafe static AFX_MSGMAP* FVPictureEntryGetThisMessageMap()
     {
         return MessageMap("CFVPictureEntry", Native.BaseMap(BaseClass.Dialog));
     }
 
-    internal unsafe static AFX_MSGMAP* asw()
+    internal unsafe static AFX_MSGMAP* HtmlDisplayGetThisMessageMap()
     {
         return MessageMap("CHtmlDisplay", Native.BaseMap(BaseClass.HtmlView));
     }
 
-    internal unsafe static AFX_MSGMAP* ath()
+    internal unsafe static AFX_MSGMAP* MainFrameGetThisMessageMap()
     {
         return MessageMap("CMainFrame", Native.BaseMap(BaseClass.FrameWnd),
             On(WM_GETMINMAXINFO, 0u, 0u, 0u, AfxSig.vMMI, (delegate*<CMainFrame*, tagMINMAXINFO*, void>)&MainFrameOnGetMinMaxInfo),
@@ -181,46 +181,46 @@ internal partial class Module1
             OnCommand(ID_PICTURE_ENTRY, (delegate*<CMainFrame*, void>)&MainFrameOnPictureEntry));
     }
 
-    internal unsafe static AFX_MSGMAP* auc()
+    internal unsafe static AFX_MSGMAP* MeterBarGetThisMessageMap()
     {
         return MessageMap("CMeterBar", Native.BaseMap(BaseClass.DialogBar));
     }
 
-    internal unsafe static AFX_MSGMAP* aul()
+    internal unsafe static AFX_MSGMAP* MyPropertySheetGetThisMessageMap()
     {
         return MessageMap("MyPropertySheet", Native.BaseMap(BaseClass.PropertySheet));
     }
 
-    internal unsafe static AFX_MSGMAP* auw()
+    internal unsafe static AFX_MSGMAP* PicturesPageGetThisMessageMap()
     {
         return MessageMap("CPicturesPage", Native.BaseMap(BaseClass.PropertyPage),
             On(WM_NOTIFY, LVN_ITEMCHANGED, 1051u, 1051u, AfxSig.notify, (delegate*<CPicturesPage*, tagNMHDR*, int*, void>)&PicturesPageOnItemChanged));
     }
 
-    internal unsafe static AFX_MSGMAP* avj()
+    internal unsafe static AFX_MSGMAP* RegistrationCodeGetThisMessageMap()
     {
         return MessageMap("CRegistrationCode", Native.BaseMap(BaseClass.Dialog));
     }
 
-    internal unsafe static AFX_MSGMAP* avo()
+    internal unsafe static AFX_MSGMAP* SettingsDlgGetThisMessageMap()
     {
         return MessageMap("CSettingsDlg", Native.BaseMap(BaseClass.Dialog),
             On(WM_COMMAND, 0u, 1046u, 1047u, AfxSig.vv, (delegate*<CSettingsDlg*, void>)&SettingsDlgOnFirstOption),
             On(WM_COMMAND, 0u, 1112u, 1113u, AfxSig.vv, (delegate*<CSettingsDlg*, void>)&SettingsDlgOnSecondOption));
     }
 
-    internal unsafe static AFX_MSGMAP* avx()
+    internal unsafe static AFX_MSGMAP* SetupEmailDlgGetThisMessageMap()
     {
         return MessageMap("CSetupEmailDlg", Native.BaseMap(BaseClass.Dialog));
     }
 
-    internal unsafe static AFX_MSGMAP* awg()
+    internal unsafe static AFX_MSGMAP* SplitterWndExtGetThisMessageMap()
     {
         return MessageMap("CSplitterWndExt", Native.BaseMap(BaseClass.SplitterWnd),
             On(WM_LBUTTONDOWN, 0u, 0u, 0u, AfxSig.iPoint, (delegate*<CSplitterWndExt*, CPoint, int>)&SplitterOnMouseAction));
     }
 
-    internal unsafe static CEmailRecipientPage* aht(CEmailRecipientPage* @this)
+    internal unsafe static CEmailRecipientPage* EmailRecipientPageConstruct(CEmailRecipientPage* @this)
     {
         ConstructPropertyPage((CPropertyPage*)@this, IDD_RECIPIENTS, 0u, 0u);
         InstallVtable(@this, "CEmailRecipientPage",
@@ -230,7 +230,7 @@ internal partial class Module1
         return @this;
     }
 
-    internal unsafe static CPicturesPage* aur(CPicturesPage* @this)
+    internal unsafe static CPicturesPage* PicturesPageConstruct(CPicturesPage* @this)
     {
         ConstructPropertyPage((CPropertyPage*)@this, IDD_PICTURES, 0u, 0u);
         InstallVtable(@this, "CPicturesPage",
@@ -240,7 +240,7 @@ internal partial class Module1
         return @this;
     }
 
-    internal unsafe static CERPage* aon(CERPage* @this)
+    internal unsafe static CERPage* ERPageConstruct(CERPage* @this)
     {
         ConstructPropertyPage((CPropertyPage*)@this, IDD_ER, 0u, 0u);
         InstallVtable(@this, "CERPage",
@@ -249,7 +249,7 @@ internal partial class Module1
         return @this;
     }
 
-    internal unsafe static FormView* aqa(FormView* @this)
+    internal unsafe static FormView* FormViewConstruct(FormView* @this)
     {
         ConstructFormView((CFormView*)@this, IDD_FORMVIEW);
         ConstructWnd((CWnd*)((nint)@this + 152));
@@ -264,7 +264,7 @@ internal partial class Module1
         return @this;
     }
 
-    internal unsafe static CHtmlDisplay* asr(CHtmlDisplay* @this)
+    internal unsafe static CHtmlDisplay* HtmlDisplayConstruct(CHtmlDisplay* @this)
     {
         ConstructHtmlView((CHtmlView*)@this);
         InstallVtable(@this, "CHtmlDisplay",
@@ -275,7 +275,7 @@ internal partial class Module1
         return @this;
     }
 
-    internal unsafe static CMainFrame* ati(CMainFrame* @this)
+    internal unsafe static CMainFrame* MainFrameConstruct(CMainFrame* @this)
     {
         ConstructFrameWnd((CFrameWnd*)@this);
         CSplitterWndExt* splitter = (CSplitterWndExt*)((nint)@this + 880);
@@ -295,7 +295,7 @@ internal partial class Module1
     /// The document: its string, picture and recipient arrays at 128, 148 and 168, and its two
     /// options at 188 and 192, which start from the profile.
     /// </summary>
-    internal unsafe static CEpeDoc* akx(CEpeDoc* @this)
+    internal unsafe static CEpeDoc* EpeDocConstruct(CEpeDoc* @this)
     {
         ConstructDocument((CDocument*)@this);
         for (int offset = 128; offset < 188; offset += 4)

@@ -1569,7 +1569,7 @@ internal partial class Module1
     
     internal unsafe static AFX_MSGMAP* EmailConfirmDlgGetMessageMap(CEmailConfirmDlg* @this)
     {
-        return ahd();
+        return EmailConfirmDlgGetThisMessageMap();
     }
     
     internal unsafe static void* SafeAllocate(ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager* @this, uint nRequestedSize)
@@ -1652,7 +1652,7 @@ internal partial class Module1
         CEmailRecipientPage* page;
         try
         {
-            page = (memory != null) ? aht(memory) : null;
+            page = (memory != null) ? EmailRecipientPageConstruct(memory) : null;
             constructed = true;
         }
         finally
@@ -1681,7 +1681,7 @@ internal partial class Module1
     
     internal unsafe static AFX_MSGMAP* EmailRecipientPageGetMessageMap(CEmailRecipientPage* @this)
     {
-        return ahy();
+        return EmailRecipientPageGetThisMessageMap();
     }
     
     /// <summary>
@@ -1799,7 +1799,7 @@ internal partial class Module1
     
     internal unsafe static AFX_MSGMAP* EpeAppGetMessageMap(CEpeApp* @this)
     {
-        return aiq();
+        return EpeAppGetThisMessageMap();
     }
     
     internal unsafe static void AboutDlgDestroy(CAboutDlg* @this)
@@ -1813,7 +1813,7 @@ internal partial class Module1
     
     internal unsafe static AFX_MSGMAP* AboutDlgGetMessageMap(CAboutDlg* @this)
     {
-        return ajc();
+        return AboutDlgGetThisMessageMap();
     }
     
     /// <summary>
@@ -2057,8 +2057,8 @@ internal partial class Module1
     }
     
     /// <summary>
-    /// Same allocate-then-construct pattern as CreateEmailRecipientPage, with 376 bytes and akx as
-    /// the constructor step.
+    /// Same allocate-then-construct pattern as CreateEmailRecipientPage, with 376 bytes and
+    /// EpeDocConstruct as the constructor step.
     /// </summary>
     internal unsafe static CObject* CreateEpeDoc()
     {
@@ -2067,7 +2067,7 @@ internal partial class Module1
         CEpeDoc* document;
         try
         {
-            document = (memory != null) ? akx(memory) : null;
+            document = (memory != null) ? EpeDocConstruct(memory) : null;
             constructed = true;
         }
         finally
@@ -2087,7 +2087,7 @@ internal partial class Module1
     
     internal unsafe static AFX_MSGMAP* EpeDocGetMessageMap(CEpeDoc* @this)
     {
-        return akw();
+        return EpeDocGetThisMessageMap();
     }
     
     /// <summary>
@@ -2381,7 +2381,7 @@ internal partial class Module1
     }
     
     /// <summary>
-    /// Same allocate-then-construct pattern: 220 bytes, aon as the constructor step.
+    /// Same allocate-then-construct pattern: 220 bytes, ERPageConstruct as the constructor step.
     /// </summary>
     internal unsafe static CObject* CreateERPage()
     {
@@ -2390,7 +2390,7 @@ internal partial class Module1
         CERPage* page;
         try
         {
-            page = (memory != null) ? aon(memory) : null;
+            page = (memory != null) ? ERPageConstruct(memory) : null;
             constructed = true;
         }
         finally
@@ -2419,7 +2419,7 @@ internal partial class Module1
     
     internal unsafe static AFX_MSGMAP* ERPageGetMessageMap(CERPage* @this)
     {
-        return aos();
+        return ERPageGetThisMessageMap();
     }
     
     /// <summary>
@@ -2515,7 +2515,7 @@ internal partial class Module1
     }
     
     /// <summary>
-    /// Same allocate-then-construct pattern, with 728 bytes and aqa.
+    /// Same allocate-then-construct pattern, with 728 bytes and FormViewConstruct.
     /// </summary>
     internal unsafe static CObject* CreateFormView()
     {
@@ -2524,7 +2524,7 @@ internal partial class Module1
         FormView* view;
         try
         {
-            view = (memory != null) ? aqa(memory) : null;
+            view = (memory != null) ? FormViewConstruct(memory) : null;
             constructed = true;
         }
         finally
@@ -2557,7 +2557,7 @@ internal partial class Module1
     
     internal unsafe static AFX_MSGMAP* FormViewGetMessageMap(FormView* @this)
     {
-        return aqf();
+        return FormViewGetThisMessageMap();
     }
     
     /// <summary>
@@ -2697,7 +2697,7 @@ internal partial class Module1
     
     internal unsafe static AFX_MSGMAP* FVEmailRecipEntryGetMessageMap(CFVEmailRecipEntry* @this)
     {
-        return arw();
+        return FVEmailRecipEntryGetThisMessageMap();
     }
     
     internal unsafe static void FVEmailRecipEntryOnChange(CFVEmailRecipEntry* @this)
@@ -2749,7 +2749,7 @@ internal partial class Module1
     
     internal unsafe static AFX_MSGMAP* FVPictureEntryGetMessageMap(CFVPictureEntry* @this)
     {
-        return asg();
+        return FVPictureEntryGetThisMessageMap();
     }
     
     internal unsafe static void FVPictureEntryOnUpdate(CFVPictureEntry* @this)
@@ -2757,7 +2757,7 @@ internal partial class Module1
     }
     
     /// <summary>
-    /// Same allocate-then-construct pattern, with 244 bytes and asr.
+    /// Same allocate-then-construct pattern, with 244 bytes and HtmlDisplayConstruct.
     /// </summary>
     internal unsafe static CObject* CreateHtmlDisplay()
     {
@@ -2766,7 +2766,7 @@ internal partial class Module1
         CHtmlDisplay* display;
         try
         {
-            display = (memory != null) ? asr(memory) : null;
+            display = (memory != null) ? HtmlDisplayConstruct(memory) : null;
             constructed = true;
         }
         finally
@@ -2790,7 +2790,7 @@ internal partial class Module1
     
     internal unsafe static AFX_MSGMAP* HtmlDisplayGetMessageMap(CHtmlDisplay* @this)
     {
-        return asw();
+        return HtmlDisplayGetThisMessageMap();
     }
     
     /// <summary>
@@ -2816,7 +2816,7 @@ internal partial class Module1
     }
     
     /// <summary>
-    /// Same allocate-then-construct pattern, with 1104 bytes and ati.
+    /// Same allocate-then-construct pattern, with 1104 bytes and MainFrameConstruct.
     /// </summary>
     internal unsafe static CObject* CreateMainFrame()
     {
@@ -2825,7 +2825,7 @@ internal partial class Module1
         CMainFrame* frame;
         try
         {
-            frame = (memory != null) ? ati(memory) : null;
+            frame = (memory != null) ? MainFrameConstruct(memory) : null;
             constructed = true;
         }
         finally
@@ -2845,7 +2845,7 @@ internal partial class Module1
     
     internal unsafe static AFX_MSGMAP* MainFrameGetMessageMap(CMainFrame* @this)
     {
-        return ath();
+        return MainFrameGetThisMessageMap();
     }
     
     /// <summary>
@@ -2890,7 +2890,7 @@ internal partial class Module1
     
     internal unsafe static AFX_MSGMAP* MeterBarGetMessageMap(CMeterBar* @this)
     {
-        return auc();
+        return MeterBarGetThisMessageMap();
     }
     
     internal unsafe static CRuntimeClass* MyPropertySheetGetRuntimeClass()
@@ -2900,11 +2900,11 @@ internal partial class Module1
     
     internal unsafe static AFX_MSGMAP* MyPropertySheetGetMessageMap(MyPropertySheet* @this)
     {
-        return aul();
+        return MyPropertySheetGetThisMessageMap();
     }
     
     /// <summary>
-    /// Same allocate-then-construct pattern, with 220 bytes and aur.
+    /// Same allocate-then-construct pattern, with 220 bytes and PicturesPageConstruct.
     /// </summary>
     internal unsafe static CObject* CreatePicturesPage()
     {
@@ -2913,7 +2913,7 @@ internal partial class Module1
         CPicturesPage* page;
         try
         {
-            page = (memory != null) ? aur(memory) : null;
+            page = (memory != null) ? PicturesPageConstruct(memory) : null;
             constructed = true;
         }
         finally
@@ -2940,7 +2940,7 @@ internal partial class Module1
     
     internal unsafe static AFX_MSGMAP* PicturesPageGetMessageMap(CPicturesPage* @this)
     {
-        return auw();
+        return PicturesPageGetThisMessageMap();
     }
     
     /// <summary>
@@ -3005,7 +3005,7 @@ internal partial class Module1
     
     internal unsafe static AFX_MSGMAP* RegistrationCodeGetMessageMap(CRegistrationCode* @this)
     {
-        return avj();
+        return RegistrationCodeGetThisMessageMap();
     }
     
     /// <summary>
@@ -3020,7 +3020,7 @@ internal partial class Module1
     
     internal unsafe static AFX_MSGMAP* SettingsDlgGetMessageMap(CSettingsDlg* @this)
     {
-        return avo();
+        return SettingsDlgGetThisMessageMap();
     }
     
     /// <summary>
@@ -3089,7 +3089,7 @@ internal partial class Module1
     
     internal unsafe static AFX_MSGMAP* SetupEmailDlgGetMessageMap(CSetupEmailDlg* @this)
     {
-        return avx();
+        return SetupEmailDlgGetThisMessageMap();
     }
     
     internal unsafe static void SetupEmailDlgOnFirstHandler(CSetupEmailDlg* @this)
@@ -3102,7 +3102,7 @@ internal partial class Module1
     
     internal unsafe static AFX_MSGMAP* SplitterWndExtGetMessageMap(CSplitterWndExt* @this)
     {
-        return awg();
+        return SplitterWndExtGetThisMessageMap();
     }
     
     /// <summary>

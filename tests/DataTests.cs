@@ -3,7 +3,7 @@ using Xunit;
 
 public unsafe class DataTests
 {
-    private static CEpeDoc* NewDocument() => Module1.akx((CEpeDoc*)Module1.@new(376));
+    private static CEpeDoc* NewDocument() => Module1.EpeDocConstruct((CEpeDoc*)Module1.@new(376));
 
     private static CArchive* Archive(string path, int mode) => Native.ConstructArchive((CArchive*)Module1.@new(32), path, mode);
 
