@@ -302,8 +302,8 @@ internal partial class Module1
         {
             *(int*)((nint)@this + offset) = 0;
         }
-        amr(@this, ProfileOption("FirstOption"));
-        amt(@this, ProfileOption("SecondOption"));
+        EpeDocSetFirstOption(@this, ProfileOption("FirstOption"));
+        EpeDocSetSecondOption(@this, ProfileOption("SecondOption"));
         InstallVtable(@this, "CEpeDoc",
             (Slot.GetMessageMap, (nint)(delegate*<CEpeDoc*, AFX_MSGMAP*>)&EpeDocGetMessageMap));
         return @this;
@@ -319,22 +319,22 @@ internal partial class Module1
         return option;
     }
 
-    internal unsafe static int amq(CEpeDoc* @this)
+    internal unsafe static int EpeDocGetFirstOption(CEpeDoc* @this)
     {
         return *(int*)((nint)@this + 188);
     }
 
-    internal unsafe static void amr(CEpeDoc* @this, int value)
+    internal unsafe static void EpeDocSetFirstOption(CEpeDoc* @this, int value)
     {
         *(int*)((nint)@this + 188) = value;
     }
 
-    internal unsafe static int ams(CEpeDoc* @this)
+    internal unsafe static int EpeDocGetSecondOption(CEpeDoc* @this)
     {
         return *(int*)((nint)@this + 192);
     }
 
-    internal unsafe static void amt(CEpeDoc* @this, int value)
+    internal unsafe static void EpeDocSetSecondOption(CEpeDoc* @this, int value)
     {
         *(int*)((nint)@this + 192) = value;
     }
@@ -342,10 +342,10 @@ internal partial class Module1
     /// <summary>
     /// Keeps the document's two options in the profile, where the next document reads them.
     /// </summary>
-    internal unsafe static void anb(CEpeDoc* @this)
+    internal unsafe static void EpeDocSaveOptions(CEpeDoc* @this)
     {
-        WriteProfileString((CWinApp*)theApp, Text("Settings"), Text("FirstOption"), Text(amq(@this).ToString()));
-        WriteProfileString((CWinApp*)theApp, Text("Settings"), Text("SecondOption"), Text(ams(@this).ToString()));
+        WriteProfileString((CWinApp*)theApp, Text("Settings"), Text("FirstOption"), Text(EpeDocGetFirstOption(@this).ToString()));
+        WriteProfileString((CWinApp*)theApp, Text("Settings"), Text("SecondOption"), Text(EpeDocGetSecondOption(@this).ToString()));
     }
 
     internal unsafe static void StringArraySetSize(StringArray* @this, int nNewSize, int nGrowBy)
@@ -474,7 +474,7 @@ internal partial class Module1
     /// CImage::GetDC: the first use takes a DC from the cache into offset 36 and selects the
     /// bitmap into it (the old bitmap kept at 44); the use count at 40 counts the callers.
     /// </summary>
-    internal unsafe static HDC__* ake(ATL.CImage* @this)
+    internal unsafe static HDC__* ImageGetDC(ATL.CImage* @this)
     {
         if (*(int*)((nint)@this + 36) == 0)
         {
@@ -494,7 +494,7 @@ internal partial class Module1
     /// CImage::ReleaseDC: when the use count falls to 0 the old bitmap goes back into the DC and
     /// the DC back into a free cache slot; with no slot free it is deleted.
     /// </summary>
-    internal unsafe static void akk(ATL.CImage* @this)
+    internal unsafe static void ImageReleaseDC(ATL.CImage* @this)
     {
         *(int*)((nint)@this + 40) -= 1;
         if (*(int*)((nint)@this + 40) != 0)
@@ -519,7 +519,7 @@ internal partial class Module1
     /// Lays the view's property sheet and its container control over the client size below the
     /// form's controls; bRepaint is passed on to the moves.
     /// </summary>
-    internal unsafe static void arm(FormView* @this, int cx, int cy, int bRepaint)
+    internal unsafe static void FormViewLayoutSheet(FormView* @this, int cx, int cy, int bRepaint)
     {
         int sheet = *(int*)((nint)@this + 320);
         if (sheet == 0)

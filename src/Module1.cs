@@ -2050,9 +2050,9 @@ internal partial class Module1
     {
         int height = *(int*)((nint)@this + 16);
         int width = *(int*)((nint)@this + 12);
-        ake(@this);
+        ImageGetDC(@this);
         int result = StretchBlt(hDestDC, xDest, yDest, nDestWidth, nDestHeight, (HDC__*)*(int*)((nint)@this + 36), 0, 0, width, height, dwROP);
-        akk(@this);
+        ImageReleaseDC(@this);
         return result;
     }
     
@@ -2657,7 +2657,7 @@ internal partial class Module1
     internal unsafe static void FormViewOnSize(FormView* @this, uint nType, int cx, int cy)
     {
         DefaultWindowProc((CWnd*)@this);
-        arm(@this, cx, cy, 0);
+        FormViewLayoutSheet(@this, cx, cy, 0);
     }
     
     internal unsafe static void SettingsDlgDestroy(CSettingsDlg* @this)
@@ -2717,14 +2717,14 @@ internal partial class Module1
     }
     
     /// <summary>
-    /// Same ake/akk bracketing and source DC at offset 36 as ImageStretchBlt, but copies at 1:1
-    /// scale from (xSrc, ySrc) and reads no size from the image.
+    /// Same ImageGetDC/ImageReleaseDC bracketing and source DC at offset 36 as ImageStretchBlt,
+    /// but copies at 1:1 scale from (xSrc, ySrc) and reads no size from the image.
     /// </summary>
     internal unsafe static int ImageBitBlt(ATL.CImage* @this, HDC__* hDestDC, int xDest, int yDest, int nDestWidth, int nDestHeight, int xSrc, int ySrc, uint dwROP)
     {
-        ake(@this);
+        ImageGetDC(@this);
         int result = BitBlt(hDestDC, xDest, yDest, nDestWidth, nDestHeight, (HDC__*)*(int*)((nint)@this + 36), xSrc, ySrc, dwROP);
-        akk(@this);
+        ImageReleaseDC(@this);
         return result;
     }
     
@@ -3025,32 +3025,32 @@ internal partial class Module1
     
     /// <summary>
     /// Finds the document through the parent frame's active view, reading the pointer at offset 84
-    /// of that view. The values from amq and ams are copied into the two radio fields, and
-    /// UpdateData(0) pushes them into the controls. Returning 1 lets the dialog place the default
-    /// focus.
+    /// of that view. The values from EpeDocGetFirstOption and EpeDocGetSecondOption are copied
+    /// into the two radio fields, and UpdateData(0) pushes them into the controls. Returning 1
+    /// lets the dialog place the default focus.
     /// </summary>
     internal unsafe static int SettingsDlgOnInitDialog(CSettingsDlg* @this)
     {
         DialogOnInitDialog((CDialog*)@this);
         CEpeDoc* document = (CEpeDoc*)*(int*)((nint)GetActiveView(GetParentFrame((CWnd*)@this)) + 84);
-        *(int*)((nint)@this + 116) = amq(document);
-        *(int*)((nint)@this + 120) = ams(document);
+        *(int*)((nint)@this + 116) = EpeDocGetFirstOption(document);
+        *(int*)((nint)@this + 120) = EpeDocGetSecondOption(document);
         UpdateData((CWnd*)@this, 0);
         return 1;
     }
     
     /// <summary>
-    /// UpdateData(1) has to run before amr and amt; otherwise they would receive the values loaded
-    /// at init instead of the user's choices. After both are stored, anb(document) runs, and only
-    /// then does the base OnOK close the dialog.
+    /// UpdateData(1) has to run before EpeDocSetFirstOption and EpeDocSetSecondOption; otherwise
+    /// they would receive the values loaded at init instead of the user's choices. After both are
+    /// stored, EpeDocSaveOptions(document) runs, and only then does the base OnOK close the dialog.
     /// </summary>
     internal unsafe static void SettingsDlgOnOK(CSettingsDlg* @this)
     {
         CEpeDoc* document = (CEpeDoc*)*(int*)((nint)GetActiveView(GetParentFrame((CWnd*)@this)) + 84);
         UpdateData((CWnd*)@this, 1);
-        amr(document, *(int*)((nint)@this + 116));
-        amt(document, *(int*)((nint)@this + 120));
-        anb(document);
+        EpeDocSetFirstOption(document, *(int*)((nint)@this + 116));
+        EpeDocSetSecondOption(document, *(int*)((nint)@this + 120));
+        EpeDocSaveOptions(document);
         DialogOnOK((CDialog*)@this);
     }
     

@@ -103,7 +103,7 @@ internal partial class Module1
         Native.CreateWnd((CWnd*)((nint)sheet + 528), "Button", (CWnd*)sheet, IDC_OPTIONS_SECOND);
         tagRECT client;
         GetClientRect((HWND__*)*(int*)((nint)@this + 32), &client);
-        arm(@this, client.right, client.bottom, 0);
+        FormViewLayoutSheet(@this, client.right, client.bottom, 0);
     }
 
     /// <summary>

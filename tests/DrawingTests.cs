@@ -48,13 +48,13 @@ public unsafe class DrawingTests
         Assert.Equal(1, Module1.ImageStretchBlt(image, dc, 0, 0, 4, 4, 0xCC0020));
         Assert.Equal(new uint[] { 1, 1, 2, 2 }, new[] { bits[4], bits[5], bits[6], bits[7] });
         Assert.Equal(new uint[] { 3, 3, 4, 4 }, new[] { bits[12], bits[13], bits[14], bits[15] });
-        HDC__* first = Module1.ake(image);
-        Module1.ake(image);
-        Module1.akk(image);
+        HDC__* first = Module1.ImageGetDC(image);
+        Module1.ImageGetDC(image);
+        Module1.ImageReleaseDC(image);
         Assert.Equal((int)first, *(int*)((nint)image + 36));
-        Module1.akk(image);
+        Module1.ImageReleaseDC(image);
         Assert.Equal(0, *(int*)((nint)image + 36));
-        Assert.Equal((int)first, (int)Module1.ake(image));
+        Assert.Equal((int)first, (int)Module1.ImageGetDC(image));
     }
 
     [Fact]
