@@ -5,7 +5,7 @@
  * list and page handlers climb three parent windows to reach the form view, then show or hide its
  * controls according to GetRunEmail. Archive helpers write a count and then raw fixed-size
  * records. The last block runs module start-up and shutdown: a failure message is staged in a GC
- * handle cell before each risky step, a shared counter afu tracks users, and exit lists are
+ * handle cell before each risky step, a shared counter userCount tracks users, and exit lists are
  * allocated before any callback is registered on them.
  */
 using System;
@@ -1911,12 +1911,12 @@ internal partial class Module1
     }
     
     /// <summary>
-    /// Registers ajk on the module exit list through _atexit_m. That list has to exist first, which
-    /// _initatexit_m arranges.
+    /// Registers DestroyTheApp on the module exit list through _atexit_m. That list has to exist
+    /// first, which _initatexit_m arranges.
     /// </summary>
     internal unsafe static void RegisterExitHandler()
     {
-        _atexit_m((delegate*<void>)&ajk);
+        _atexit_m((delegate*<void>)&DestroyTheApp);
     }
     
     internal unsafe static void GdiplusDelete(void* in_pVoid)
@@ -3232,14 +3232,15 @@ internal partial class Module1
     }
     
     /// <summary>
-    /// True when awn() holds and afr is false, or when awo() holds, aft is false and native startup
-    /// is still uninitialized. NativeExitCallback clears afr and aft, so after it runs, this test
-    /// depends only on awn, awo and the startup state.
+    /// True when HasPerProcess() holds and perProcessInitialized is false, or when HasNative()
+    /// holds, nativeInitialized is false and native startup is still uninitialized.
+    /// NativeExitCallback clears perProcessInitialized and nativeInitialized, so after it runs,
+    /// this test depends only on HasPerProcess, HasNative and the startup state.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool NeedsModuleInitialization()
     {
-        return (awn() && !afr) || (awo() && !aft && __native_startup_state == __enative_startup_state.__uninitialized);
+        return (HasPerProcess() && !perProcessInitialized) || (HasNative() && !nativeInitialized && __native_startup_state == __enative_startup_state.__uninitialized);
     }
     
     /// <summary>
@@ -3282,14 +3283,15 @@ internal partial class Module1
     }
     
     /// <summary>
-    /// The failure message is stored in the handle cell before awq runs. If awq throws, the catch
-    /// in LanguageSupportInitialize reads this exact text through GCHandleCellGet. Each step
-    /// overwrites the message left by the step before it.
+    /// The failure message is stored in the handle cell before InitializeNativeAndPerProcess runs.
+    /// If InitializeNativeAndPerProcess throws, the catch in LanguageSupportInitialize reads this
+    /// exact text through GCHandleCellGet. Each step overwrites the message left by the step before
+    /// it.
     /// </summary>
     internal unsafe static void InitializeDefaultDomain(CrtImplementationDetails.LanguageSupport* pLanguageSupport)
     {
         GCHandleCellAssign((GCHandleCell*)pLanguageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        awq();
+        InitializeNativeAndPerProcess();
     }
     
     /// <summary>
@@ -3308,29 +3310,30 @@ internal partial class Module1
     }
     
     /// <summary>
-    /// Runs _exit_callback, then clears afr. Only when afx is set does it call _cexit and set
-    /// native startup back to uninitialized; clearing afx afterwards means a repeat call does not
-    /// run _cexit again. aft is cleared in every case, and the return value is always 0.
+    /// Runs _exit_callback, then clears perProcessInitialized. Only when nativeStartedHere is set
+    /// does it call _cexit and set native startup back to uninitialized; clearing nativeStartedHere
+    /// afterwards means a repeat call does not run _cexit again. nativeInitialized is cleared in
+    /// every case, and the return value is always 0.
     /// </summary>
     internal unsafe static int NativeExitCallback(void* cookie)
     {
         _exit_callback();
-        afr = false;
-        if (afx)
+        perProcessInitialized = false;
+        if (nativeStartedHere)
         {
             _cexit();
             __native_startup_state = __enative_startup_state.__uninitialized;
-            afx = false;
+            nativeStartedHere = false;
         }
-        aft = false;
+        nativeInitialized = false;
         return 0;
     }
     
     /// <summary>
     /// Does nothing unless exitCallbackEnabled is nonzero. Interlocked.Exchange on appExitGuard
     /// lets exactly one caller through, even when unload notifications race. That caller decrements
-    /// the user count afu and runs _app_exit_callback. It then runs axh only if its own decrement
-    /// brought afu to 0.
+    /// the user count, userCount, and runs _app_exit_callback. It then runs
+    /// UninitializeDefaultDomain only if its own decrement brought userCount to 0.
     /// </summary>
     [PrePrepareMethod()]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
@@ -3338,21 +3341,21 @@ internal partial class Module1
     {
         if (exitCallbackEnabled != 0 && System.Threading.Interlocked.Exchange(ref appExitGuard, 1) == 0)
         {
-            bool lastUser = System.Threading.Interlocked.Decrement(ref afu) == 0;
+            bool lastUser = System.Threading.Interlocked.Decrement(ref userCount) == 0;
             _app_exit_callback();
             if (lastUser)
             {
-                axh();
+                UninitializeDefaultDomain();
             }
         }
     }
     
     /// <summary>
-    /// Undoes the increment made by LanguageSupportInitialize: it decrements afu, runs the app exit
-    /// callback, and runs axh if the count reached 0. An exception raised here is rethrown as a
-    /// nested load exception carrying both the original innerException and the new one, so neither
-    /// is lost. The parameterless catch covers exceptions that are not System.Exception by passing
-    /// null.
+    /// Undoes the increment made by LanguageSupportInitialize: it decrements userCount, runs the
+    /// app exit callback, and runs UninitializeDefaultDomain if the count reached 0. An exception
+    /// raised here is rethrown as a nested load exception carrying both the original innerException
+    /// and the new one, so neither is lost. The parameterless catch covers exceptions that are not
+    /// System.Exception by passing null.
     /// </summary>
     [DebuggerStepThrough()]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
@@ -3360,11 +3363,11 @@ internal partial class Module1
     {
         try
         {
-            bool lastUser = System.Threading.Interlocked.Decrement(ref afu) == 0;
+            bool lastUser = System.Threading.Interlocked.Decrement(ref userCount) == 0;
             InvokeAppExitCallback();
             if (lastUser)
             {
-                axh();
+                UninitializeDefaultDomain();
             }
         }
         catch (System.Exception exception)
@@ -3378,11 +3381,12 @@ internal partial class Module1
     }
     
     /// <summary>
-    /// Stages a generic failure message, then increments afu inside the finally of a constrained
-    /// region. That way the increment and the incremented flag are set together and cannot be split
-    /// by an asynchronous abort. axe then does the main work. On any exception, cleanup runs only
-    /// if the increment happened, which keeps afu balanced. The load then fails with whatever
-    /// message was staged last, including ones set by deeper steps.
+    /// Stages a generic failure message, then increments userCount inside the finally of a
+    /// constrained region. That way the increment and the incremented flag are set together and
+    /// cannot be split by an asynchronous abort. LanguageSupportInitializeCore then does the main
+    /// work. On any exception, cleanup runs only if the increment happened, which keeps userCount
+    /// balanced. The load then fails with whatever message was staged last, including ones set by
+    /// deeper steps.
     /// </summary>
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [DebuggerStepThrough()]
@@ -3399,10 +3403,10 @@ internal partial class Module1
             }
             finally
             {
-                System.Threading.Interlocked.Increment(ref afu);
+                System.Threading.Interlocked.Increment(ref userCount);
                 incremented = true;
             }
-            axe(pLanguageSupport);
+            LanguageSupportInitializeCore(pLanguageSupport);
         }
         catch (System.Exception innerException)
         {
@@ -3485,33 +3489,35 @@ internal partial class Module1
     }
     
     /// <summary>
-    /// Registers axv on the app-domain exit list, which _initatexit_app_domain has to have created.
+    /// Registers ResetDomainStatics on the app-domain exit list, which _initatexit_app_domain has
+    /// to have created.
     /// </summary>
     internal unsafe static void RegisterAppDomainExit()
     {
-        _atexit_m_appdomain((delegate*<void>)&axv);
+        _atexit_m_appdomain((delegate*<void>)&ResetDomainStatics);
     }
     
     /// <summary>
-    /// Checks axt, runs axs if it is false, and returns a second axt result. A false return means
-    /// startup is still not done after the attempt.
+    /// Checks IsNativeStartupDone, runs RunNativeStartup if it is false, and returns a second
+    /// IsNativeStartupDone result. A false return means startup is still not done after the
+    /// attempt.
     /// </summary>
     [DebuggerStepThrough()]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool EnsureNativeStartup()
     {
-        if (!axt())
+        if (!IsNativeStartupDone())
         {
-            axs();
+            RunNativeStartup();
         }
-        return axt();
+        return IsNativeStartupDone();
     }
     
     /// <summary>
     /// Allocates 128 bytes, room for 32 four-byte entries. The encoded pointer is stored as both
-    /// begin (age) and end (agf), and capacity 32 goes into agd; equal begin and end mean an empty
-    /// list. Returns 1 only when native startup succeeded; otherwise nothing is allocated and 0 is
-    /// returned.
+    /// begin (__onexitbegin_m) and end (__onexitend_m), and capacity 32 goes into __exit_list_size;
+    /// equal begin and end mean an empty list. Returns 1 only when native startup succeeded;
+    /// otherwise nothing is allocated and 0 is returned.
     /// </summary>
     [DebuggerStepThrough()]
     internal unsafe static int _initatexit_m()
@@ -3520,9 +3526,9 @@ internal partial class Module1
         if (EnsureNativeStartup() == true)
         {
             System.IntPtr memory = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-            age = (delegate*<void>*)_encode_pointer(memory.ToPointer());
-            agf = age;
-            agd = 32u;
+            __onexitbegin_m = (delegate*<void>*)_encode_pointer(memory.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size = 32u;
             result = 1;
         }
         return result;
@@ -3562,7 +3568,8 @@ internal partial class Module1
     }
     
     /// <summary>
-    /// Takes the module that defines CrtImplementationDetails.ThisModule, the one that method tokens are resolved against.
+    /// Takes the module that defines CrtImplementationDetails.ThisModule, the one that method
+    /// tokens are resolved against.
     /// </summary>
     [DebuggerStepThrough()]
     internal static System.ModuleHandle GetThisModuleHandle()

@@ -9,23 +9,22 @@ using System.Runtime.InteropServices;
 internal partial class Module1
 {
     /// <summary>How many users the module has; DomainUnload and LanguageSupportCleanup count it down.</summary>
-    internal static int afu;
+    internal static int userCount;
 
-    /// <summary>Per-process initialization done (awq sets it, NativeExitCallback clears it).</summary>
-    internal static bool afr;
+    /// <summary>Set by InitializeNativeAndPerProcess, cleared by NativeExitCallback.</summary>
+    internal static bool perProcessInitialized;
 
-    /// <summary>Native initialization done for this module.</summary>
-    internal static bool aft;
+    internal static bool nativeInitialized;
 
     /// <summary>This module ran the native start-up itself, so its exit has to run _cexit.</summary>
-    internal static bool afx;
+    internal static bool nativeStartedHere;
 
     /// <summary>Module exit list: encoded begin and end pointers and its capacity in four-byte units.</summary>
-    internal static unsafe delegate*<void>* age;
+    internal static unsafe delegate*<void>* __onexitbegin_m;
 
-    internal static unsafe delegate*<void>* agf;
+    internal static unsafe delegate*<void>* __onexitend_m;
 
-    internal static uint agd;
+    internal static uint __exit_list_size;
 
     internal static uint __native_dllmain_reason = uint.MaxValue;
 
@@ -37,7 +36,7 @@ internal partial class Module1
     /// The process has a per-process part only in its default domain.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool awn()
+    internal static bool HasPerProcess()
     {
         return AppDomain.CurrentDomain.IsDefaultAppDomain();
     }
@@ -46,30 +45,30 @@ internal partial class Module1
     /// Native initialization falls to this module when DllMain did not already do it.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool awo()
+    internal static bool HasNative()
     {
         return ShouldRunNativeInit();
     }
 
     /// <summary>
     /// Initializes the default domain: the native part once, through EnsureNativeStartup, and
-    /// the per-process part. afx records that this module started the native part.
+    /// the per-process part. nativeStartedHere records that this module started the native part.
     /// </summary>
-    internal static void awq()
+    internal static void InitializeNativeAndPerProcess()
     {
-        if (awo() && !aft)
+        if (HasNative() && !nativeInitialized)
         {
             bool wasUninitialized = __native_startup_state == __enative_startup_state.__uninitialized;
             if (!EnsureNativeStartup())
             {
                 throw new InvalidOperationException("native start-up did not complete");
             }
-            afx = wasUninitialized;
-            aft = true;
+            nativeStartedHere = wasUninitialized;
+            nativeInitialized = true;
         }
-        if (awn())
+        if (HasPerProcess())
         {
-            afr = true;
+            perProcessInitialized = true;
         }
     }
 
@@ -77,7 +76,7 @@ internal partial class Module1
     /// Native start-up: moves the state from uninitialized through initializing to initialized.
     /// A start found initializing is another one under way, and is left to finish.
     /// </summary>
-    internal static void axs()
+    internal static void RunNativeStartup()
     {
         if (__native_startup_state == __enative_startup_state.__uninitialized)
         {
@@ -87,7 +86,7 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool axt()
+    internal static bool IsNativeStartupDone()
     {
         return __native_startup_state == __enative_startup_state.__initialized;
     }
@@ -96,7 +95,7 @@ internal partial class Module1
     /// LanguageSupportInitialize's main work. Each step stages its own failure message in the
     /// handle cell before it runs.
     /// </summary>
-    internal unsafe static void axe(CrtImplementationDetails.LanguageSupport* pLanguageSupport)
+    internal unsafe static void LanguageSupportInitializeCore(CrtImplementationDetails.LanguageSupport* pLanguageSupport)
     {
         coreProgressState = CrtImplementationDetails.Progress.State.Started;
         if (NeedsModuleInitialization())
@@ -126,9 +125,9 @@ internal partial class Module1
     /// <summary>
     /// Uninitializes the default domain when its last user is gone: the native exit callback.
     /// </summary>
-    internal unsafe static void axh()
+    internal unsafe static void UninitializeDefaultDomain()
     {
-        if (awn())
+        if (HasPerProcess())
         {
             NativeExitCallback(null);
         }
@@ -137,7 +136,7 @@ internal partial class Module1
     /// <summary>
     /// Module exit handler: destroys the application object.
     /// </summary>
-    internal unsafe static void ajk()
+    internal unsafe static void DestroyTheApp()
     {
         if (theApp != 0)
         {
@@ -149,7 +148,7 @@ internal partial class Module1
     /// <summary>
     /// App-domain exit handler: puts the domain's start-up statics back to their first values.
     /// </summary>
-    internal static void axv()
+    internal static void ResetDomainStatics()
     {
         ResetExitCallbackEnabled();
         ResetAppExitGuard();
@@ -162,7 +161,7 @@ internal partial class Module1
 
     internal unsafe static int _atexit_m(delegate*<void> function)
     {
-        return AppendExit(ref age, ref agf, ref agd, function);
+        return AppendExit(ref __onexitbegin_m, ref __onexitend_m, ref __exit_list_size, function);
     }
 
     internal unsafe static int _atexit_m_appdomain(delegate*<void> function)
@@ -174,7 +173,7 @@ internal partial class Module1
     {
         unsafe
         {
-            RunExitList(ref age, ref agf);
+            RunExitList(ref __onexitbegin_m, ref __onexitend_m);
         }
     }
 

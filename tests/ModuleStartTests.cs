@@ -15,14 +15,14 @@ public unsafe class ModuleStartTests
     [Fact]
     public void InitializeMakesTheExitListsAndEnablesTheUnloadCallback()
     {
-        int users = Module1.afu;
+        int users = Module1.userCount;
         Module1.LanguageSupportInitialize(NewSupport());
-        Assert.Equal(users + 1, Module1.afu);
+        Assert.Equal(users + 1, Module1.userCount);
         Assert.Equal(1, Module1.exitCallbackEnabled);
         Assert.Equal(CrtImplementationDetails.Progress.State.Completed, Module1.coreProgressState);
-        Assert.True(Module1.axt());
-        Assert.True(Module1.afr);
-        Assert.True(Module1.age != Module1.agf);
+        Assert.True(Module1.IsNativeStartupDone());
+        Assert.True(Module1.perProcessInitialized);
+        Assert.True(Module1.__onexitbegin_m != Module1.__onexitend_m);
         Assert.True(Module1.__onexitbegin_app_domain != Module1.__onexitend_app_domain);
     }
 
@@ -30,22 +30,22 @@ public unsafe class ModuleStartTests
     public void AFailedStepUnwindsTheCountAndReportsItsStagedMessage()
     {
         Module1.LanguageSupportInitialize(NewSupport());
-        int users = Module1.afu;
+        int users = Module1.userCount;
         var state = Module1.__native_startup_state;
         Module1.__native_startup_state = __enative_startup_state.__initializing;
-        Module1.aft = false;
-        Module1.afr = false;
+        Module1.nativeInitialized = false;
+        Module1.perProcessInitialized = false;
         try
         {
             var failure = Assert.Throws<ModuleLoadException>(() => Module1.LanguageSupportInitialize(NewSupport()));
             Assert.Equal("The C++ module failed to load while attempting to initialize the default appdomain.\n", failure.Message);
             Assert.IsType<InvalidOperationException>(failure.InnerException);
-            Assert.Equal(users, Module1.afu);
+            Assert.Equal(users, Module1.userCount);
         }
         finally
         {
             Module1.__native_startup_state = state;
-            Module1.aft = true;
+            Module1.nativeInitialized = true;
         }
     }
 
@@ -70,14 +70,14 @@ public unsafe class ModuleStartTests
     public void DomainUnloadActsOnceAndOnlyWhenEnabled()
     {
         Module1.LanguageSupportInitialize(NewSupport());
-        int users = Module1.afu;
+        int users = Module1.userCount;
         Module1.exitCallbackEnabled = 0;
         Module1.DomainUnload(null, EventArgs.Empty);
-        Assert.Equal(users, Module1.afu);
+        Assert.Equal(users, Module1.userCount);
         Module1.exitCallbackEnabled = 1;
         Module1.DomainUnload(null, EventArgs.Empty);
         Module1.DomainUnload(null, EventArgs.Empty);
-        Assert.Equal(users - 1, Module1.afu);
+        Assert.Equal(users - 1, Module1.userCount);
         Assert.Equal(0, Module1.exitCallbackEnabled);
         Assert.Equal(CrtImplementationDetails.Progress.State.Uninitialized, Module1.coreProgressState);
     }
@@ -88,17 +88,17 @@ public unsafe class ModuleStartTests
         Session.NewProfile();
         Session.Run();
         Module1.LanguageSupportInitialize(NewSupport());
-        Module1.afx = true;
-        Module1.afu = 1;
+        Module1.nativeStartedHere = true;
+        Module1.userCount = 1;
         Module1.DomainUnload(null, EventArgs.Empty);
-        Assert.Equal(0, Module1.afu);
+        Assert.Equal(0, Module1.userCount);
         Assert.Equal(0, Module1.theApp);
-        Assert.False(Module1.afr);
-        Assert.False(Module1.afx);
+        Assert.False(Module1.perProcessInitialized);
+        Assert.False(Module1.nativeStartedHere);
         Assert.Equal(__enative_startup_state.__uninitialized, Module1.__native_startup_state);
         Assert.True(Module1.NeedsModuleInitialization());
         Module1.LanguageSupportInitialize(NewSupport());
-        Assert.True(Module1.axt());
+        Assert.True(Module1.IsNativeStartupDone());
     }
 
     [Fact]
