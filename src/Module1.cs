@@ -3227,7 +3227,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static int KeepAliveCallback(void* cookie)
     {
-        System.GC.KeepAlive((object)int.MaxValue);
+        System.GC.KeepAlive(int.MaxValue);
         return 0;
     }
     
@@ -3422,7 +3422,7 @@ internal partial class Module1
             {
                 LanguageSupportCleanup(pLanguageSupport, null);
             }
-            ThrowModuleLoadException(GCHandleCellGet((GCHandleCell*)pLanguageSupport), (System.Exception)null);
+            ThrowModuleLoadException(GCHandleCellGet((GCHandleCell*)pLanguageSupport), null);
         }
     }
     
@@ -3474,7 +3474,7 @@ internal partial class Module1
     {
         System.IntPtr pointer = new System.IntPtr(*(int*)cell);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)pointer;
-        handle.Target = (object)message;
+        handle.Target = message;
         return cell;
     }
     
@@ -3523,7 +3523,7 @@ internal partial class Module1
     internal unsafe static int _initatexit_m()
     {
         int result = 0;
-        if (EnsureNativeStartup() == true)
+        if (EnsureNativeStartup())
         {
             System.IntPtr memory = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
             __onexitbegin_m = (delegate*<void>*)_encode_pointer(memory.ToPointer());
@@ -3541,7 +3541,7 @@ internal partial class Module1
     [DebuggerStepThrough()]
     internal unsafe static int _initatexit_app_domain()
     {
-        if (EnsureNativeStartup() == true)
+        if (EnsureNativeStartup())
         {
             System.IntPtr memory = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
             __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(memory.ToPointer());
